@@ -1,0 +1,11 @@
+using System;
+
+namespace Math
+{
+    public class ImpossiblePositionException : Exception
+    {
+        public ImpossiblePositionException(string msg = "") : base(msg)
+        {
+        }
+    }
+}

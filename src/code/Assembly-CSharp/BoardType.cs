@@ -1,0 +1,30 @@
+#pragma warning disable 1591
+
+public enum BoardType
+{
+    Starters,
+    Forest,
+    Volcano,
+    Riverside,
+    RockHead,
+    Ruins,
+    Desert,
+    BugContest,
+    Dojo,
+    BraveBirds,
+    City,
+    PowerPlant,
+    Ocean,
+    AncientPower,
+    IceCavern,
+    Safari,
+    MetalHeroes,
+    InnerPower,
+    MistyTerrain,
+    EeveeDex,
+    Cave,
+    SpookyMansion,
+    WyvernHill,
+    LegendTeams,
+    SuperLegends,
+}

@@ -1,0 +1,4 @@
+public interface GUIObject
+{
+    void OnGUI();
+}
