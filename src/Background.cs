@@ -47,7 +47,7 @@ public class Background : GUIObject
             {
                 int index = JewelRandom.Between(0, values.Count - 1);
                 PokeName name = values[index];
-                if (name == PokeName.None) continue;
+                if (name == PokeName.Pokeball) continue;
                 if (!_characters.Contains(name)) _characters.Add(name);
             }
         }

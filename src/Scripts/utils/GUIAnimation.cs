@@ -219,7 +219,7 @@ public sealed class GUIAnimation
     /// <returns>The position adapted.</returns>
     public static Vector2 GetAdaptedPos(Texture img, Vector2 position, ImageOrigin origin, float scale)
     {
-        if (origin == ImageOrigin.ScreenCenter)
+        if (origin == ImageOrigin.Corner)
         {
             return position;
         }

@@ -124,6 +124,16 @@ public class PauseMenu : GUIObject
     public BoardView Board { get { return _boardView; } set { _boardView = value; } }
 
     /// <summary>
+    /// Shows the label and every button.
+    /// </summary>
+    public void TurnVisible() { _visibleLabel = true; foreach (var button in _buttons) button.Visible = true; }
+
+    /// <summary>
+    /// Hides the label and every button.
+    /// </summary>
+    public void TurnInvisible() { _visibleLabel = false; foreach (var button in _buttons) button.Visible = false; }
+
+    /// <summary>
     /// Method to create restart button.
     /// </summary>
     /// <returns>RestartButton</returns>

@@ -93,7 +93,7 @@ public class FacesGrid : GUIObject
         var quantity = 0;
         var pokesOfRegion = PokeByRegion.Get(region);
         foreach (var poke in pokesOfRegion)
-        {   if (poke == PokeName.Empty) continue;
+        {   if (poke == PokeName.Pokeball) continue;
             var x = DX + count * ImageSize;
             var y = DY + quantity * ImageSize;
             _charButtons.Add(poke, new CharButton(poke, _infoArea, _scroll, new Vector2(x, y)));
@@ -109,7 +109,7 @@ public class FacesGrid : GUIObject
         var currentPokeDex = DexRegion.Kanto;
         foreach (var poke in EnumUtil.GetValues<PokeName>())
         {
-            if (poke == PokeName.Empty) continue;
+            if (poke == PokeName.Pokeball) continue;
             if (poke == PokeName.Chikorita)     { currentPokeDex = DexRegion.Johto; }
             if (poke == PokeName.Treecko)       { currentPokeDex = DexRegion.Hoenn; }
             if (poke == PokeName.Turtwig)       { currentPokeDex = DexRegion.Sinnoh; }

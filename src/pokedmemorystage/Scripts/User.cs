@@ -47,7 +47,7 @@ public static class User {
   public static bool HasEverything {
     get {
       foreach (PokemonStats stat in Pokedex.ExportStats()) {
-        if (stat.Name == PokeName.None) {
+        if (stat.Name == PokeName.Pokeball) {
           continue;
         }
         if (!stat.Acquired) {

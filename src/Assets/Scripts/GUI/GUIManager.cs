@@ -207,6 +207,12 @@ public static partial class SceneManager
         _currentGUIObjects.Add(scroll);
     }
 
+    // As opções do jogo (as bandeiras de idioma) ficam na tela de título.
+    private static void StartOptions()
+    {
+        StartTitle();
+    }
+
     private static void StartTitle()
     {
         if (_currentGUIObjects.Count > 0)

@@ -12,7 +12,7 @@ namespace Test {
         public void EmptyPokedex() {
             //All species are present and have value 0 while state is newly created
             Pokedex.IterateSpecies(delegate(PokeName name) {
-                if (name != PokeName.Blank) {
+                if (name != PokeName.Pokeball) {
                     PokemonStats stats = dex.Get(name);
                     Assert.AreEqual(0, stats.TimesBroken);
                     Assert.IsFalse(stats.Acquired);

@@ -1,4 +1,4 @@
-using Board;
+using static Board;
 using Math;
 using UnityEngine;
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Board;
+using static Board;
 using NUnit.Framework;
 using UnityEngine;
 using Util;

@@ -1,0 +1,7 @@
+#pragma warning disable 1591
+
+public enum TransitionState
+{
+    Opened,
+    Closed,
+}
