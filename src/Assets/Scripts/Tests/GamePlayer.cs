@@ -20,6 +20,11 @@ namespace Test {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(Application.persistentDataPath);
         }
+
+        [OneTimeTearDown]
+        public void RemoveFolder() {
+            Directory.Delete(Application.persistentDataPath, true);
+        }
     }
 
     /// <summary>
