@@ -28,8 +28,9 @@ public static class Program
         string line;
         while (!Application.isQuitting && (line = Console.ReadLine()) != null)
         {
-            if (line.Trim().Length > 0 && !Run(line.Trim()))
-                Console.WriteLine("unknown command: " + line.Trim());
+            line = line.Trim();
+            if (line.Length > 0 && !Run(line))
+                Console.WriteLine("unknown command: " + line);
         }
         return 0;
     }
@@ -58,7 +59,7 @@ public static class Program
             case "wait":
                 if (numbers.Length != 1 || !TryNumber(numbers[0], out seconds))
                     return false;
-                for (var i = 0; i < (int)System.Math.Round(seconds / FrameSeconds) && !Application.isQuitting; i++)
+                for (var i = 0; i < (int)System.Math.Round(seconds / FrameSeconds); i++)
                     Frame();
                 return true;
             case "key":
