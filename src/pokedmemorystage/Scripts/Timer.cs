@@ -44,8 +44,8 @@ public class Timer {
   
   public void AddSeconds(int seconds) {
     _accumulatedTime -= seconds;
-    if (_totalSeconds - _accumulatedTime >= _totalSeconds) {
-      _accumulatedTime = 0;
+    if (RemainingSeconds >= _totalSeconds) {
+      _accumulatedTime += RemainingSeconds - _totalSeconds;
     }
   }
 

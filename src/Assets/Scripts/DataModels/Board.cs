@@ -103,7 +103,7 @@ public class Board
             _board.Set(i, j, premadeBoard.At(i, j));
         });
         
-        _characterAndCounter = new SortedDictionary<PokeName, int>();
+        _characterAndCounter = new Dictionary<PokeName, int>();
         foreach (PokeName name in selected)
         {
             _characterAndCounter.Add(name, 0);

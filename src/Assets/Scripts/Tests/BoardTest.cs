@@ -21,6 +21,7 @@ namespace Test {
             AssertMoveTurns(pieceMovement, 1);
             AssertMove(pieceMovement, 0, 0, 1);
             AssertPieceQuantity(pieceMovement, 0, 0, 3);
+            Assert.AreEqual(3, board.GetCharacterBreaks(PokeName.Beedrill));
         }
         
         [Test]

@@ -58,6 +58,14 @@ namespace Test {
             timer.AddSeconds(20);
             Assert.AreEqual(180, timer.RemainingSeconds, 0.01);
 
+            var running = new Timer(180);
+            running.Start();
+            Time.time += 30;
+            running.AddSeconds(20);
+            Assert.AreEqual(170, running.RemainingSeconds, 0.01);
+            running.AddSeconds(20);
+            Assert.AreEqual(180, running.RemainingSeconds, 0.01);
+
             timer.Pause(false);
             Time.time += 200;
             Assert.AreEqual(0, timer.RemainingSeconds);
