@@ -248,6 +248,8 @@ public sealed class BoardView : GUIObject
         _model.Reset();
         _modelAcc.NewModel(_model);
         _model.Timer.Reset();
+        _postMatch = new PostMatchView(_modelAcc.Type);
+        _addedMatchSummary = false;
 
         AlternateUserPause();
 
