@@ -1,5 +1,3 @@
-using Integers = System.Int32;
-
 [System.Serializable]
 public class PokemonStats {
 
@@ -36,20 +34,20 @@ public class PokemonStats {
 
 	public bool Acquired { get { return _acquired; } }
 
-	public Integers TimesBroken
+	public int TimesBroken
 	{
 		get { return _timesBroken >= PointsToAcquire ? PointsToAcquire : _timesBroken; }
 	}
 
-	public Integers PointsToAcquire { get { return QuantityToAcquire (_name); } }
-	public Integers RemainingPoints {
+	public int PointsToAcquire { get { return QuantityToAcquire (_name); } }
+	public int RemainingPoints {
 		get {
 			var res = PointsToAcquire - TimesBroken;
 			return res < 0 ? 0 : res;
 		}
 	} 
 
-	public void AddBrokenQuantity (Integers quantity)
+	public void AddBrokenQuantity (int quantity)
 	{
 		_timesBroken += quantity;
 
@@ -89,7 +87,7 @@ public class PokemonStats {
 		}
 	}
 
-	private static Integers QuantityToAcquire (PokeName name)
+	private static int QuantityToAcquire (PokeName name)
 	{
 		switch (name) {
 			case PokeName.UnownA:

@@ -1,16 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using NUnit.Framework;
-using Boolean = System.Boolean;
-using Integers = System.Int32;
 
 public class PostMatchStats
 {
 	
-	private readonly IDictionary<PokeName, Integers> _chars;
-	private readonly IList<Integers> _balls;
+	private readonly IDictionary<PokeName, int> _chars;
+	private readonly IList<int> _balls;
 	
-	private PostMatchStats (IDictionary<PokeName, Integers> chars, IList<Integers> balls)
+	private PostMatchStats (IDictionary<PokeName, int> chars, IList<int> balls)
 	{
 		this._chars = chars;
 		this._balls = balls;
@@ -22,7 +20,7 @@ public class PostMatchStats
 		_balls.Clear ();
 	}
 
-	public static PostMatchStats CompilePostMatchStats (IDictionary<PokeName, Integers> chars, IList<Integers> balls)
+	public static PostMatchStats CompilePostMatchStats (IDictionary<PokeName, int> chars, IList<int> balls)
 	{
 		Assert.AreEqual (6, balls.Count);
 		return new PostMatchStats (chars, balls);
@@ -34,12 +32,12 @@ public class PostMatchStats
 		}
 	}
 
-	public Integers GetQuantity (PokeName name) {
+	public int GetQuantity (PokeName name) {
 		Assert.IsTrue (_chars.ContainsKey (name));
 		return _chars[name];
 	}
 
-	public Integers Score {
+	public int Score {
 		get {
 			float mult;
 			var premierChance = 64f;
@@ -53,11 +51,11 @@ public class PostMatchStats
 		}
 	}
 
-	public Integers PokeBalls { get { return _balls [0]; } }
-	public Integers GreatBalls { get { return _balls [1]; } }
-	public Integers UltraBalls { get { return _balls [2]; } }
-	public Integers MasterBalls { get { return _balls [3]; } }
-	public Integers PremierBalls { get { return _balls [4]; } }
-	public Integers CherishBalls { get { return _balls [5]; } }
+	public int PokeBalls { get { return _balls [0]; } }
+	public int GreatBalls { get { return _balls [1]; } }
+	public int UltraBalls { get { return _balls [2]; } }
+	public int MasterBalls { get { return _balls [3]; } }
+	public int PremierBalls { get { return _balls [4]; } }
+	public int CherishBalls { get { return _balls [5]; } }
 
 }
