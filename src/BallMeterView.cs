@@ -154,7 +154,7 @@ public class BallMeterView : GUIObject
     /// Adds the given quantity to the number of Ultra balls.
     /// </summary>
     /// <param name="quantity">Quantity to add.</param>
-    public void AddUtraBalls(int quantity)
+    public void AddUltraBalls(int quantity)
     {
         _numUltra += quantity;
     }

@@ -833,7 +833,7 @@ public sealed class BoardView : GUIObject
             }
             else if (_currentComboIteration == 2)
             {
-                _ballMeter.AddUtraBalls(allPoints.Count);
+                _ballMeter.AddUltraBalls(allPoints.Count);
             }
             else if (_currentComboIteration >= 3)
             {

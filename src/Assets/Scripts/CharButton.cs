@@ -12,8 +12,8 @@ public class CharButton : Button
         _name = name;
         _infoArea = infoArea;
         _scroll = scroll;
-        const int xCenter = 128;
-        _pos = new Rect(pos.x - xCenter / 2, pos.y - xCenter / 2, xCenter, xCenter);
+        const float size = FacesGrid.ImageSize;
+        _pos = new Rect(pos.x - size / 2, pos.y - size / 2, size, size);
         _starterYPos = _pos.y;
         float timesBroken = User.Pokedex.Get(name).TimesBroken;
         if (timesBroken == 0)
@@ -48,8 +48,8 @@ public class CharButton : Button
     public override void DoForwardActions()
     {
         const int starterY = 64;
-        float totalWidth = FacesGrid.GridColumnElements * 128f - Screen.height + starterY;
-        float diff = totalWidth - starterY;
+        float totalHeight = FacesGrid.GridColumnElements * FacesGrid.ImageSize - Screen.height + starterY;
+        float diff = totalHeight - starterY;
         float posToGo = _starterYPos - _scroll.Percentage * diff;
         _pos.Set(_pos.x, posToGo, _pos.width, _pos.height);
     }

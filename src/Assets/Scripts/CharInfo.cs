@@ -118,11 +118,11 @@ public class CharInfo : GUIObject
         set
         {
             _region = value;
-            AllChars = FacesGrid.PokeByRegion.Get(_region);
+            RegionChars = FacesGrid.PokeByRegion.Get(_region);
         }
     }
 
-    private List<PokeName> AllChars
+    private List<PokeName> RegionChars
     {
         get
         {

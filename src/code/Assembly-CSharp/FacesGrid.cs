@@ -89,18 +89,18 @@ public class FacesGrid : GUIObject
     {
         _charButtons.Clear();
         _scroll.ResetScroll();
-        var count    = 0;
-        var quantity = 0;
+        var column   = 0;
+        var row      = 0;
         var pokesOfRegion = PokeByRegion.Get(region);
         foreach (var poke in pokesOfRegion)
         {   if (poke == PokeName.Pokeball) continue;
-            var x = DX + count * ImageSize;
-            var y = DY + quantity * ImageSize;
+            var x = DX + column * ImageSize;
+            var y = DY + row * ImageSize;
             _charButtons.Add(poke, new CharButton(poke, _infoArea, _scroll, new Vector2(x, y)));
-            count++;
-            if (count == GridLineElements)          { count = 0; quantity++; }
+            column++;
+            if (column == GridLineElements)         { column = 0; row++; }
         }
-        _gridColumnElements = pokesOfRegion.Count % GridLineElements == 0 ? quantity : quantity + 1;
+        _gridColumnElements = pokesOfRegion.Count % GridLineElements == 0 ? row : row + 1;
     }
 
     private static ArrayListMultimap<DexRegion, PokeName> SplitPokemonByRegion()

@@ -50,10 +50,10 @@ public class TitleScreen : GUIObject
         selectButton.Position   = new Rect(656f, 340f, ButtonWidth, ButtonHeight);
         selectButton.NormalTex  = ResourcesLoader.LevelSelectButton;
         selectButton.HoverTex   = ResourcesLoader.LevelSelectButtonHover;
-        var tutotial      = new SceneSelectionButton(SceneType.Tutorial, null);
-        tutotial.Position       = new Rect(342f, 458f, ButtonWidth, ButtonHeight);
-        tutotial.NormalTex      = ResourcesLoader.TutorialButton;
-        tutotial.HoverTex       = ResourcesLoader.TutorialButtonHover;
+        var tutorial      = new SceneSelectionButton(SceneType.Tutorial, null);
+        tutorial.Position       = new Rect(342f, 458f, ButtonWidth, ButtonHeight);
+        tutorial.NormalTex      = ResourcesLoader.TutorialButton;
+        tutorial.HoverTex       = ResourcesLoader.TutorialButtonHover;
         var credits       = new SceneSelectionButton(SceneType.Credits, null);
         credits.Position        = new Rect(656f, 458f, ButtonWidth, ButtonHeight);
         credits.NormalTex       = ResourcesLoader.CreditsButton;
@@ -64,7 +64,7 @@ public class TitleScreen : GUIObject
         runAway.HoverTex        = ResourcesLoader.RunAwayButtonHover;
         _sceneButtons.Add(selectButton);
         _sceneButtons.Add(pokedexButton);
-        _sceneButtons.Add(tutotial);
+        _sceneButtons.Add(tutorial);
         _sceneButtons.Add(credits);
         _sceneButtons.Add(runAway);
     }

@@ -69,8 +69,8 @@ public class Board
     public const short CharactersQuantity = 7;
     private const short EmptyAreaNumber = -1;
     public const short MewNumber = CharactersQuantity;
-    public const short SerebiNumber = MewNumber + 1;
-    public const short JirachiNumber = SerebiNumber + 1;
+    public const short CelebiNumber = MewNumber + 1;
+    public const short JirachiNumber = CelebiNumber + 1;
     
     //1/300 = 0.0033333333333333
     public const double RareCharsProbability = 0.0033333333333333335;
@@ -384,7 +384,7 @@ public class Board
     private bool IsRareCharacter(Point characterPos)
     {
         short c = _board.At(characterPos.Y, characterPos.X);
-        if (c == MewNumber || c == SerebiNumber || c == JirachiNumber)
+        if (c == MewNumber || c == CelebiNumber || c == JirachiNumber)
         {
             return true;
         }
@@ -689,7 +689,7 @@ public class Board
             return PokeName.Registeel;
         if (charIndex == MewNumber)
             return PokeName.Mew;
-        if (charIndex == SerebiNumber)
+        if (charIndex == CelebiNumber)
             return PokeName.Celebi;
         if (charIndex == JirachiNumber)
             return PokeName.Jirachi;

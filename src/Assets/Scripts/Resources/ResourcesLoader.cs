@@ -124,11 +124,11 @@ public static class ResourcesLoader
         Reload(User.Language);
     }
 
-    public static void Reload(Language _language)
+    public static void Reload(Language language)
     {
         string path;
 
-        switch (_language)
+        switch (language)
         {
             case Language.English: path = "english/"; break;
 
