@@ -26,8 +26,8 @@ public class BoardModelAccumulator
             Explosion.Add(ResourcesLoader.Explosion);
         }
         CapturePokeball = ResourcesLoader.PokemonFace[PokeName.Pokeball];
-        _pieces = new Matrix<short>(8, 8, -1);
-        _positionBreaks = new Matrix<int>(8, 8, -1);
+        _pieces = new Matrix<short>(Board.Dimension, Board.Dimension, -1);
+        _positionBreaks = new Matrix<int>(Board.Dimension, Board.Dimension, -1);
         Update(model);
 
         _animations = new Dictionary<int, GUIAnimation>();
@@ -120,13 +120,13 @@ public class BoardModelAccumulator
 
     private void InstantiateSpecialCharAnimations()
     {
-        _animations.Add(10, ResourcesLoader.PokemonFace[PokeName.Voltorb]); // voltorb
-        _animations.Add(11, ResourcesLoader.PokemonFace[PokeName.Electrode]); // electrode
-        _animations.Add(7, ResourcesLoader.PokemonFace[PokeName.Mew]); // mew
-        _animations.Add(8, ResourcesLoader.PokemonFace[PokeName.Celebi]); // celebi
-        _animations.Add(9, ResourcesLoader.PokemonFace[PokeName.Jirachi]); // jirachi
-        _animations.Add(12, ResourcesLoader.PokemonFace[PokeName.Regice]); // regice
-        _animations.Add(13, ResourcesLoader.PokemonFace[PokeName.Regirock]); // regirock
-        _animations.Add(14, ResourcesLoader.PokemonFace[PokeName.Registeel]); // registeel
+        _animations.Add(Board.VoltorbNumber, ResourcesLoader.PokemonFace[PokeName.Voltorb]);
+        _animations.Add(Board.ElectrodeNumber, ResourcesLoader.PokemonFace[PokeName.Electrode]);
+        _animations.Add(Board.MewNumber, ResourcesLoader.PokemonFace[PokeName.Mew]);
+        _animations.Add(Board.CelebiNumber, ResourcesLoader.PokemonFace[PokeName.Celebi]);
+        _animations.Add(Board.JirachiNumber, ResourcesLoader.PokemonFace[PokeName.Jirachi]);
+        _animations.Add(Board.RegiceNumber, ResourcesLoader.PokemonFace[PokeName.Regice]);
+        _animations.Add(Board.RegirockNumber, ResourcesLoader.PokemonFace[PokeName.Regirock]);
+        _animations.Add(Board.RegisteelNumber, ResourcesLoader.PokemonFace[PokeName.Registeel]);
     }
 }

@@ -161,8 +161,8 @@ public sealed class BoardView : GUIObject
         _mouseControl = MouseControls.NO_CLICK;
 
         //Init pos
-        float x = (Screen.width - (8 * _cellDim)) / 2;
-        float y = ((Screen.height - (8 * _cellDim)) / 2) - 20;
+        float x = (Screen.width - (Board.Dimension * _cellDim)) / 2;
+        float y = ((Screen.height - (Board.Dimension * _cellDim)) / 2) - 20;
         _pos = new Vector2(x, y);
 
         //Init colors
@@ -173,15 +173,15 @@ public sealed class BoardView : GUIObject
         _hintColor = GetColorTex(1, 0, 0, _cellAlpha);
 
         //Init matrix for animated position
-        _piecesPos = new Math.Matrix<Vector2>(8, 8, new Vector2());
-        _piecesPosAnimated = new Math.Matrix<Vector2>(8, 8, new Vector2());
-        _miniBallsPos = new Math.Matrix<Vector2>(8, 8, new Vector2());
-        _cellsPos = new Math.Matrix<Rect>(8, 8, new Rect());
+        _piecesPos = new Math.Matrix<Vector2>(Board.Dimension, Board.Dimension, new Vector2());
+        _piecesPosAnimated = new Math.Matrix<Vector2>(Board.Dimension, Board.Dimension, new Vector2());
+        _miniBallsPos = new Math.Matrix<Vector2>(Board.Dimension, Board.Dimension, new Vector2());
+        _cellsPos = new Math.Matrix<Rect>(Board.Dimension, Board.Dimension, new Rect());
 
         //Init alpha matrix
-        _piecesAlpha = new Math.Matrix<float>(8, 8, 1);
-        _miniBallsAlpha = new Math.Matrix<float>(8, 8, 0);
-        _captureBallsAlpha = new Math.Matrix<float>(8, 8, 0);
+        _piecesAlpha = new Math.Matrix<float>(Board.Dimension, Board.Dimension, 1);
+        _miniBallsAlpha = new Math.Matrix<float>(Board.Dimension, Board.Dimension, 0);
+        _captureBallsAlpha = new Math.Matrix<float>(Board.Dimension, Board.Dimension, 0);
 
         //Init internal position matrices
         Board.Iterate((i, j) =>
@@ -195,7 +195,7 @@ public sealed class BoardView : GUIObject
             _miniBallsPos.Set(i, j, new Vector2(mbPosX, mbPosY));
             _cellsPos.Set(i, j, new Rect(_pos.x + j * _cellDim, _pos.y + i * _cellDim, _cellDim, _cellDim));
         });
-        _cellsColors = new Math.Matrix<Texture>(8, 8, _cellColors[0]);
+        _cellsColors = new Math.Matrix<Texture>(Board.Dimension, Board.Dimension, _cellColors[0]);
         ResetCellColors();
 
         _postMatch = new PostMatchView(theme.Type);
@@ -308,7 +308,7 @@ public sealed class BoardView : GUIObject
             foreach (var p in GetAllPoints())
             {
                 var a = new AlphaAnimation(p, _piecesPos, true);
-                a.Duration = 1.618033988749895f;
+                a.Duration = Consts.GoldenRatio;
                 _parallelPieceAnimations.Add(a);
             }
         }
@@ -442,7 +442,7 @@ public sealed class BoardView : GUIObject
         var position = Input.mousePosition;
         var x = (position.x - _pos.x) / _cellDim;
         var y = (Screen.height - position.y - _pos.y) / _cellDim;
-        if (x < 0 || x >= 8 || y < 0 || y >= 8)
+        if (x < 0 || x >= Board.Dimension || y < 0 || y >= Board.Dimension)
         {
             _mousePos.X = _mousePos.Y = -1;
         }

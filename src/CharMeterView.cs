@@ -137,13 +137,13 @@ public class CharMeterView : GUIObject
 
     private IDictionary<PokeName, GUIAnimation> AllCharImages(BoardTheme theme)
     {
-        Assert.AreEqual(7, theme.Chars.Count);
-        Assert.AreEqual(7, theme.CharImages.Count);
+        Assert.AreEqual(Board.CharactersQuantity, theme.Chars.Count);
+        Assert.AreEqual(Board.CharactersQuantity, theme.CharImages.Count);
 
         var results = new Dictionary<PokeName, GUIAnimation>();
         for (int i = 0; i < _names.Count; i++)
         {
-            if (i < 7)
+            if (i < Board.CharactersQuantity)
             {
                 results.Add(theme.Chars[i], theme.CharImages[i]);
             }

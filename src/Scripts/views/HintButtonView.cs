@@ -44,7 +44,7 @@ public class HintButtonView : Button
         const float height = 63;
 
         _pos = new Rect(board.Position.x + board.CellDimension * 2 - width / 2f,
-                        board.Position.y + board.CellDimension * 8 + 40,
+                        board.Position.y + board.CellDimension * Board.Dimension + 40,
                         width, height);
 
         _ballsPos     = new Vector2(_pos.x + 57f, _pos.y + 45);

@@ -21,7 +21,7 @@ public class PauseButtonView : Button
         const float height = 63;
 
         _pos = new Rect(board.Position.x + board.CellDimension * 6 - width / 2f,
-                        board.Position.y + board.CellDimension * 8 + 40,
+                        board.Position.y + board.CellDimension * Board.Dimension + 40,
                         width, height);
     }
 

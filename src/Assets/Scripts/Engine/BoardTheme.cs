@@ -73,11 +73,11 @@ public class BoardTheme
     IList<PokeName> families = GetBoardTypeFamilies(type);
     ArrayListMultimap<PokeName, PokeName> characters = dex.GetFamilies();
 
-    Assert.LessOrEqual(7, families.Count);
+    Assert.LessOrEqual(Board.CharactersQuantity, families.Count);
 
     foreach (PokeName familyRoot in families)
     {
-      if (chars.Count == 7)
+      if (chars.Count == Board.CharactersQuantity)
       {
         break;
       }

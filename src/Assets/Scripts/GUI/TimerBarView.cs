@@ -21,7 +21,7 @@ public class TimerBarView : GUIObject
 	
 	{
 		_timer = board.Model.Timer;		
-		_maxWidth = board.CellDimension * 8.0f;
+		_maxWidth = board.CellDimension * Board.Dimension;
 		
 		_colors = new List<Texture>(); // Green --> Yellow --> Red
 		_colors.Add(BoardView.GetColorTex(0.0f, 1.0f, 0.0f, 1.0f)); _colors.Add(BoardView.GetColorTex(1.0f, 1.0f, 0.0f, 1.0f)); _colors.Add(BoardView.GetColorTex(1.0f, 0.0f, 0.0f, 1.0f)); 

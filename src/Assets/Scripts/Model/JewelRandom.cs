@@ -48,33 +48,33 @@ public class JewelRandom
     /// <returns>A name of char repren.</returns>
     public static short RandomCharacter()
     {
-        const short commonCharAmount = 7;
+        const short commonCharAmount = Board.CharactersQuantity;
         
         short randResult;
         var first = _random.NextDouble();
-        if (first <= 0.98104166666666666666666666666667)
+        if (first <= Board.CommonPieceProbability)
         {
             randResult = (short)Between(0, commonCharAmount - 1);
         }
-        else if (first > 0.98104166666666666666666666666667 && first <= 0.99666666666666666666666666666667)
+        else if (first > Board.CommonPieceProbability && first <= 0.99666666666666666666666666666667)
         {
             var index = Between(0, 4);
             switch (index)
             {
                 case 0:
-                    randResult = 10;
+                    randResult = Board.VoltorbNumber;
                     break;
                 case 1:
-                    randResult = 11;
+                    randResult = Board.ElectrodeNumber;
                     break;
                 case 2:
-                    randResult = 12;
+                    randResult = Board.RegiceNumber;
                     break;
                 case 3:
-                    randResult = 13;
+                    randResult = Board.RegirockNumber;
                     break;
                 default:
-                    randResult = 14;
+                    randResult = Board.RegisteelNumber;
                     break;
             }
         }
@@ -84,13 +84,13 @@ public class JewelRandom
             switch (index)
             {
                 case 0:
-                    randResult = 7;
+                    randResult = Board.MewNumber;
                     break;
                 case 1:
-                    randResult = 8;
+                    randResult = Board.CelebiNumber;
                     break;
                 default:
-                    randResult = 9;
+                    randResult = Board.JirachiNumber;
                     break;
             }
         }
