@@ -25,9 +25,8 @@ public class CharMeterView : GUIObject
     {
         _imgScale = 0.38f;
 
-        var font = ResourcesLoader.FontHobo;
         _textStyle = new GUIStyle();
-        _textStyle.font = font;
+        _textStyle.font = ResourcesLoader.FontHobo;
 
         _pos = new Vector2(10, 30);
         _width = 150.0f; _height = 45.0f;

@@ -57,14 +57,12 @@ public class ScoreInfo {
     updated.Add(false);
     updated.Add(false);
 
-    int score = GetPremierHighScore(type);
-    if (newPremier > score) {
+    if (newPremier > GetPremierHighScore(type)) {
       _premieresByLevel[type] = newPremier;
       updated[0] = true;
     }
 
-    int sc = GetHighScore(type);
-    if (newScore > sc) {
+    if (newScore > GetHighScore(type)) {
       _scoresByLevel[type] = newScore;
       updated[1] = true;
     }

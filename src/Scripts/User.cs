@@ -77,8 +77,7 @@ public static class User {
     try {
       BinaryFormatter bf = new BinaryFormatter();
       using (FileStream file = File.OpenRead(_file)) {
-        UserData data = (UserData)bf.Deserialize(file);
-        return data;
+        return (UserData)bf.Deserialize(file);
       }
 
     } catch(OutOfMemoryException) {

@@ -132,8 +132,7 @@ public class CharInfo : GUIObject
         set
         {
             _regionChars = value;
-            var totalAcquired = _regionChars.Count(pokemon => User.Pokedex.Get(pokemon).Acquired);
-            _availableChars = totalAcquired;
+            _availableChars = _regionChars.Count(pokemon => User.Pokedex.Get(pokemon).Acquired);
         }
     }
 

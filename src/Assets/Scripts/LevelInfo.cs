@@ -22,12 +22,10 @@ public class LevelInfo : GUIObject
     {
         _levelManager = levelManager;
         currentLevel = levelManager.Get(lastLevel);
-        Font font = ResourcesLoader.FontHobo;
         _style = new GUIStyle();
-        _style.font = font;
-        font = ResourcesLoader.FontHoboBig;
+        _style.font = ResourcesLoader.FontHobo;
         _styleBig = new GUIStyle();
-        _styleBig.font = font;
+        _styleBig.font = ResourcesLoader.FontHoboBig;
         _boxPos = new Rect(Screen.width / 2 - BoxWidth / 2, 20, BoxWidth, BoxHeight);
         _pokePos = new Rect(_boxPos.x + 890, _boxPos.y + 70, 32, 32);
         _premierPos = new Rect(_boxPos.x + 930, _boxPos.y + 70, 32, 32);

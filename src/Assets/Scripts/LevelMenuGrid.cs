@@ -17,7 +17,6 @@ public class LevelMenuGrid : GUIObject
     public LevelMenuGrid(LevelInfo levelInfoArea, TransitionView transition, PlayButton playButton, Background bg)
     {
         _levelInfoArea = levelInfoArea;
-        IEnumerable<BoardType> availableLevels = EnumUtil.GetValues<BoardType>();
         _buttons = new List<LevelButton>();
         _gridPos = new Vector2(10, 50);
         _miniBallPos = new Dictionary<BoardType, Rect>();
@@ -26,7 +25,7 @@ public class LevelMenuGrid : GUIObject
         int c = 0;
         float x = _gridPos.x;
         float y = _gridPos.y;
-        foreach (BoardType type in availableLevels)
+        foreach (BoardType type in EnumUtil.GetValues<BoardType>())
         {
             if (c % 5 == 0)
             {

@@ -10,7 +10,7 @@ public class LanguageButton : Button
         _title    = title;
     }
 
-    public new Rect Position {
+    public Rect Position {
         get { return _pos; }
         set { _pos = value; }
     }

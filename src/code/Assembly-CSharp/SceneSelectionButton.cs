@@ -25,7 +25,7 @@ public class SceneSelectionButton : Button
         return true;
     }
 
-    public new Rect Position {
+    public Rect Position {
         get { return _pos; }
         set { _pos = value; }
     }

@@ -27,7 +27,7 @@ public class TutorialPageButton : Button
         return true;
     }
 
-    public new Rect Position {
+    public Rect Position {
         get { return _pos; }
         set { _pos = value; }
     }

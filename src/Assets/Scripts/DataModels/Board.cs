@@ -167,8 +167,7 @@ public class Board
 
     public bool HasPossibleMoves()
     {
-        Point result = GetPossibleMove();
-        return result != null;
+        return GetPossibleMove() != null;
     }
 
     public int GetCharacterBreaks(PokeName name)

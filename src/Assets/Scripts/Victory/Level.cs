@@ -74,8 +74,7 @@ public class Level {
                     acquired++;
                 }
             }
-            var percentage = (int)((acquired / allChars.Count) * 100f);
-            return percentage;
+            return (int)((acquired / allChars.Count) * 100f);
         }
     }
 
