@@ -43,9 +43,9 @@ public class JewelRandom
     }
 
     /// <summary>
-    /// Method to generate characters rarer, not now used, but can be , epic, legend their color and sprite too.
+    /// Returns a random piece: mostly a common character, sometimes an explosion character, rarely a rare one.
     /// </summary>
-    /// <returns>A name of char repren.</returns>
+    /// <returns>The index of the piece on the board.</returns>
     public static short RandomCharacter()
     {
         const short commonCharAmount = Board.CharactersQuantity;
