@@ -40,11 +40,11 @@ public class PostMatchStats
 	public int Score {
 		get {
 			float mult;
-			var premierChance = 64f;
-			if (PremierBalls == premierChance) {
+			var maxPremier = 64f;
+			if (PremierBalls == maxPremier) {
 				mult = 1.5f;
 			} else {
-				mult = PremierBalls/premierChance;
+				mult = PremierBalls/maxPremier;
 			}
 			var val = 100*PokeBalls + 200*GreatBalls + 300*UltraBalls + 500*MasterBalls + 1000*CherishBalls;
 			return (int) (val*mult);

@@ -36,9 +36,9 @@ public class DexInfoBar : GUIObject
             return;
         }
         float width = _currentPoints * Width / (float)_maxPoints;
-        Rect remainingPos = new Rect(_pos.x, _pos.y, width, _pos.height);
+        Rect progressPos = new Rect(_pos.x, _pos.y, width, _pos.height);
 
         GUI.DrawTexture(_pos, _black);
-        GUI.DrawTexture(remainingPos, _green);
+        GUI.DrawTexture(progressPos, _green);
     }
 }

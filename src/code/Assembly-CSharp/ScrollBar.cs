@@ -55,8 +55,8 @@ public class ScrollBar : GUIObject
             var mouse = Input.mousePosition.y;
             float max = Screen.height;
             _percentage = 1f - (mouse / max);
-            var temp    = Mathf.Clamp(max - mouse - 12, 0, Screen.height - 24);
-            _markerPos.Set(_markerPos.x, temp, _markerPos.width, _markerPos.height);
+            var markerY = Mathf.Clamp(max - mouse - 12, 0, Screen.height - 24);
+            _markerPos.Set(_markerPos.x, markerY, _markerPos.width, _markerPos.height);
         }
     }
 }
