@@ -49,12 +49,12 @@ namespace Test
         [Test]
         public void AcquireCharBeforeAcquireLevel()
         {
-            Level levelVolcano = new Level(BoardType.Starters, dex, score, Language.English, () => true);
+            Level levelStarter = new Level(BoardType.Starters, dex, score, Language.English, () => true);
 
             AcquireChar(PokeName.Charmander);
             try
             {
-                Assert.IsFalse(levelVolcano.Available);
+                Assert.IsFalse(levelStarter.Available);
             }
             catch (AssertionException)
             {
