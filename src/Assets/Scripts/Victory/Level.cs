@@ -116,7 +116,7 @@ public class Level {
             case BoardType.SpookyMansion:
                 return "Capture Marowak, Shedinja, Rotom e Aegislash.";
             case BoardType.MistyTerrain:
-                return "Capture Gardevoir and Carbink.";
+                return "Capture Gardevoir e Carbink.";
             case BoardType.RockHead:
                 return "Capture Regirock, Registeel OU Regice.";
             case BoardType.MetalHeroes:
