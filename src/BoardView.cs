@@ -247,6 +247,8 @@ public sealed class BoardView : GUIObject
         _charMeter.Reset();
         _model.Reset();
         _modelAcc.NewModel(_model);
+        _noMoreMoves = !_model.HasPossibleMoves();
+        _shuffleMenu.TurnInvisible();
         _model.Timer.Reset();
         _postMatch = new PostMatchView(_modelAcc.Type);
         _addedMatchSummary = false;

@@ -180,16 +180,9 @@ namespace Test {
 
         [Test]
         public void ShuffleDealsBoardWithMoves() {
-            var theme = new BoardTheme(BoardType.Starters, User.Pokedex);
-            var noMoves = new Math.Matrix<short>(8, 8, 0);
-            Board.Iterate((i, j) => noMoves.Set(i, j, (short)((i + 2 * j) % 7)));
-            var board = new Board(noMoves, theme.Chars);
-            Assert.IsFalse(board.HasPossibleMoves());
+            var board = NoMovesBoard();
             var shuffleMenu = new ShuffleMenu();
-            var boardView = new BoardView(board, new BallMeterView(), new CharMeterView(theme), new PauseMenu(), shuffleMenu,
-                                          theme, new TransitionView(TransitionState.Closed));
-
-            GamePlayer.Wait(7, boardView, shuffleMenu);
+            var boardView = NoMovesBoardView(board, new PauseMenu(), shuffleMenu);
             var menu = GamePlayer.Frame(boardView, shuffleMenu);
             Assert.Contains("texture portuguese/other/nomoremoves (488,290,305,140)", menu);
             Assert.Contains("button portuguese/buttons/shuffle (555,350,171,63)", menu);
@@ -197,6 +190,22 @@ namespace Test {
             GamePlayer.Click(640, 380, boardView, shuffleMenu);
             Assert.IsTrue(board.HasPossibleMoves());
             Assert.IsFalse(GamePlayer.Frame(boardView, shuffleMenu).Any(draw => draw.Contains("shuffle")));
+        }
+
+        [Test]
+        public void RestartWithNoMovesLeftHidesShuffleMenu() {
+            var pauseMenu = new PauseMenu();
+            var shuffleMenu = new ShuffleMenu();
+            var boardView = NoMovesBoardView(NoMovesBoard(), pauseMenu, shuffleMenu);
+            pauseMenu.HintButton = new HintButtonView(boardView);
+
+            boardView.AlternateUserPause();
+            GamePlayer.Wait(1, boardView, pauseMenu, shuffleMenu);
+            GamePlayer.Click(640, 360, boardView, pauseMenu, shuffleMenu);
+            GamePlayer.Wait(7, boardView, pauseMenu, shuffleMenu);
+            Assert.IsFalse(GamePlayer.Frame(boardView, pauseMenu, shuffleMenu).Any(draw => draw.Contains("shuffle")));
+            GamePlayer.Click(412, 112, boardView, pauseMenu, shuffleMenu);
+            Assert.AreEqual(1, GamePlayer.Screen("texture color(0,1,0,0.4)", boardView).Count);
         }
 
         [Test]
@@ -279,6 +288,25 @@ namespace Test {
             JewelRandom.ChangeSeed(2);
             GamePlayer.Click(640, 80);
             GamePlayer.Wait(7);
+        }
+
+        /// <summary>
+        /// A Starters board with no possible move, shown after the countdown.
+        /// </summary>
+        private static Board NoMovesBoard() {
+            var noMoves = new Math.Matrix<short>(8, 8, 0);
+            Board.Iterate((i, j) => noMoves.Set(i, j, (short)((i + 2 * j) % 7)));
+            var board = new Board(noMoves, new BoardTheme(BoardType.Starters, User.Pokedex).Chars);
+            Assert.IsFalse(board.HasPossibleMoves());
+            return board;
+        }
+
+        private static BoardView NoMovesBoardView(Board board, PauseMenu pauseMenu, ShuffleMenu shuffleMenu) {
+            var theme = new BoardTheme(BoardType.Starters, User.Pokedex);
+            var boardView = new BoardView(board, new BallMeterView(), new CharMeterView(theme), pauseMenu, shuffleMenu,
+                                          theme, new TransitionView(TransitionState.Closed));
+            GamePlayer.Wait(7, boardView, shuffleMenu);
+            return boardView;
         }
 
         private static List<string> Faces() {
