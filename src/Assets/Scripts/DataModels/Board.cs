@@ -203,9 +203,9 @@ public class Board
     public PieceMovement MovePiece(int i, int j, int i2, int j2)
     {
         Point specialpos1 = null, specialpos2 = null;
-        ExchangeElements(i, j, i2, j2);
         try
         {
+            ExchangeElements(i, j, i2, j2);
             if (IsSpecialCharacter(i, j))
             {
                 specialpos1 = new Point(i, j);

@@ -112,6 +112,13 @@ namespace Test {
         }
 
         [Test]
+        public void MoveOffTheBoard() {
+            var board = new Board(first, selectedCharacters);
+
+            Assert.Throws<System.ArgumentException>(() => board.MovePiece(7, 7, 7, 8));
+        }
+
+        [Test]
         public void ComboCase1() {
             JewelRandom.ChangeSeed(1243456);
             var board = new Board(second, selectedCharacters);
