@@ -328,12 +328,12 @@ namespace Test {
 
             //0.11111111111111113% chance
             for (short characterId = 7; characterId <= 9; characterId += 1) {
-                Assert.AreEqual(0.0011111111111111111, pieceHits[characterId] / simulations, 0.01);
+                Assert.AreEqual(0.0011111111111111111, pieceHits[characterId] / simulations, 0.0005);
             }
 
             //0.3125% chance
             for (short characterId = 10; characterId <= 14; characterId += 1) {
-                Assert.AreEqual(0.003125, pieceHits[characterId] / simulations, 0.01);
+                Assert.AreEqual(0.003125, pieceHits[characterId] / simulations, 0.001);
             }
         }
 
