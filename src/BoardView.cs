@@ -870,7 +870,7 @@ public sealed class BoardView : GUIObject
 
             if (_currentComboIteration == 0)
             {
-                for (var i = 0; i < _explosionPos.Count; i++)
+                for (var i = _explosionPos.Count - 1; i >= 0; i--)
                 {
                     var explosion = _modelAcc.Explosion[i];
                     if (!explosion.FinishedOnceAnimation())
