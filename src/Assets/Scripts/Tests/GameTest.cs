@@ -180,15 +180,14 @@ namespace Test {
 
         [Test]
         public void ShuffleDealsBoardWithMoves() {
-            var board = NoMovesBoard();
             var shuffleMenu = new ShuffleMenu();
-            var boardView = NoMovesBoardView(board, new PauseMenu(), shuffleMenu);
+            var boardView = NoMovesBoardView(new PauseMenu(), shuffleMenu);
             var menu = GamePlayer.Frame(boardView, shuffleMenu);
             Assert.Contains("texture portuguese/other/nomoremoves (488,290,305,140)", menu);
             Assert.Contains("button portuguese/buttons/shuffle (555,350,171,63)", menu);
 
             GamePlayer.Click(640, 380, boardView, shuffleMenu);
-            Assert.IsTrue(board.HasPossibleMoves());
+            Assert.IsTrue(boardView.Model.HasPossibleMoves());
             Assert.IsFalse(GamePlayer.Frame(boardView, shuffleMenu).Any(draw => draw.Contains("shuffle")));
         }
 
@@ -196,7 +195,7 @@ namespace Test {
         public void RestartWithNoMovesLeftHidesShuffleMenu() {
             var pauseMenu = new PauseMenu();
             var shuffleMenu = new ShuffleMenu();
-            var boardView = NoMovesBoardView(NoMovesBoard(), pauseMenu, shuffleMenu);
+            var boardView = NoMovesBoardView(pauseMenu, shuffleMenu);
             pauseMenu.HintButton = new HintButtonView(boardView);
 
             boardView.AlternateUserPause();
@@ -291,18 +290,14 @@ namespace Test {
         }
 
         /// <summary>
-        /// A Starters board with no possible move, shown after the countdown.
+        /// A Starters board with no possible move, after the countdown.
         /// </summary>
-        private static Board NoMovesBoard() {
+        private static BoardView NoMovesBoardView(PauseMenu pauseMenu, ShuffleMenu shuffleMenu) {
+            var theme = new BoardTheme(BoardType.Starters, User.Pokedex);
             var noMoves = new Math.Matrix<short>(8, 8, 0);
             Board.Iterate((i, j) => noMoves.Set(i, j, (short)((i + 2 * j) % 7)));
-            var board = new Board(noMoves, new BoardTheme(BoardType.Starters, User.Pokedex).Chars);
+            var board = new Board(noMoves, theme.Chars);
             Assert.IsFalse(board.HasPossibleMoves());
-            return board;
-        }
-
-        private static BoardView NoMovesBoardView(Board board, PauseMenu pauseMenu, ShuffleMenu shuffleMenu) {
-            var theme = new BoardTheme(BoardType.Starters, User.Pokedex);
             var boardView = new BoardView(board, new BallMeterView(), new CharMeterView(theme), pauseMenu, shuffleMenu,
                                           theme, new TransitionView(TransitionState.Closed));
             GamePlayer.Wait(7, boardView, shuffleMenu);
